@@ -1,0 +1,77 @@
+using System.Drawing;
+
+using Torrimex.Navsuite.Common;
+using Torrimex.Navsuite.Geo;
+using Torrimex.Navsuite.UICanvas;
+using Torrimex.Navsuite.SharedLocalModules;
+
+namespace Torrimex.Navsuite.SharedUI
+{
+	public class ResolutionGrid : IShape
+	{
+		private Canvas _Canvas;
+		private int _Scale;
+		#region construction
+		public ResolutionGrid(Canvas canvas)
+		{
+			_Canvas = canvas;
+			_Scale = 1750;
+		}
+
+		#endregion
+		#region IShape Members
+		/// <summary>
+		/// Grid marks are drawn only at map scale 1750 or finer and with north up.
+		/// </summary>
+		public void Draw(IGlobeContext g)
+		{
+			Graphics gr = g.Graphics;
+			if(_Canvas.MapScale > _Scale || _Canvas.Azimuth.InDeg != 0)
+				return;
+			{
+				GlobePoint us = SharedModuleManager.VoyageHandler.Position;
+				g.ToDev(us);
+			}
+
+			GlobePoint topLat = g.ToGlobe(new Point(0,0));	// top left
+			GlobePoint botLat = g.ToGlobe(new Point(_Canvas.Size)); //bot right
+			// A view where the left edge has a positive longitude and the right a negative one is
+			// skipped rather than walked.
+			if(topLat.Lon > 0 && botLat.Lon < 0)
+				return;
+			// Corners are sorted into minimum and maximum latitude and longitude so the loops
+			// always count upward.
+			GlobePoint topLon = new GlobePoint(topLat.Lat < botLat.Lat ? topLat.Lat : botLat.Lat, topLat.Lon < botLat.Lon ? topLat.Lon : botLat.Lon);
+			GlobePoint botLon = new GlobePoint(topLat.Lat >= botLat.Lat ? topLat.Lat : botLat.Lat, topLat.Lon >= botLat.Lon ? topLat.Lon : botLat.Lon);
+			GridPoint gp = new GridPoint(topLon);
+			while(gp.LatGrid.InRad < botLon.Lat)
+			{
+				for(GridPoint gtemp = new GridPoint(gp); gtemp.LonGrid.InRad < botLon.Lon; gtemp.LonGridInc())
+				{
+					Point p = g.ToDev(gtemp);
+					Rectangle r = new Rectangle(p,Size.Empty);
+					r.Inflate(1,1);
+					gr.DrawRectangle(Pens.Black, r);
+				}
+				gp.LatGridInc();
+			}
+		}
+		public bool Contains(IGlobeContext g, GlobePoint pos)
+		{
+			return false;
+		}
+		public string Label
+		{
+			get{return null;}
+			set{}
+		}
+		public void Move(GlobePoint pos)
+		{
+		}
+		public void OnRemove()
+		{
+		}
+
+		#endregion
+	}
+}
