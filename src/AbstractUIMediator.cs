@@ -1,14 +1,10 @@
 using System.Collections;
 using System.Windows.Forms;
 
-using Torrimex.Navsuite.Applications.Common;
 using Torrimex.Navsuite.Common;
 using Torrimex.Navsuite.Common.UI;
 using Torrimex.Navsuite.Geo;
-using Torrimex.Navsuite.Navigation;
 using Torrimex.Navsuite.UICanvas;
-using Torrimex.Navsuite.UnitConversion;
-using Language = Torrimex.Navsuite.LanguageTranslation.Language;
 
 namespace Torrimex.Navsuite.SharedUI
 {

@@ -61,9 +61,8 @@ namespace Torrimex.Navsuite.SharedUI
 		/// </summary>
 		public virtual void Move(GlobePoint pos)
 		{
-			// Globe coords go to canvas device pixels, then to screen coords, so FocusCenter holds
-			// a screen position rather than a canvas one.
-			FocusCenter = _Canvas.Parent.PointToScreen(_Canvas.GetContext().ToDev(pos));
+			// FocusCenter holds the canvas device point, as Position and HandleTickKey read it.
+			FocusCenter = _Canvas.GetContext().ToDev(pos);
 		}
 
 

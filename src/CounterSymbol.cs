@@ -1,7 +1,6 @@
 using Torrimex.Navsuite.Common;
 using Torrimex.Navsuite.Geo;
 using Torrimex.Navsuite.UICanvas;
-using Torrimex.Navsuite.Navigation;
 
 namespace Torrimex.Navsuite.SharedUI
 {

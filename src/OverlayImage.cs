@@ -42,17 +42,15 @@ namespace Torrimex.Navsuite.SharedUI
 			Graphics gr = g.Graphics;
 			gr.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			GraphicsState state = gr.Save();
-			int wd2 = _Canvas.Width/2;
-			int ht2 = _Canvas.Height/2;			
 			try
 			{
 				float factor = (float)(_Factor * _Canvas.Resolution);
-				// Transforms are appended in order: shift, scale, rotate, then move to the vessel
-				// point. Changing the order moves where the rotation and scale pivot.
-				gr.TranslateTransform(wd2-_W2-2, _H2-ht2+2, MatrixOrder.Append);
+				// Transforms are appended in order: shift the bitmap centre to the origin, scale,
+				// rotate, then move to the vessel point, so both pivot on the bitmap centre.
+				gr.TranslateTransform(-_W2, -_H2, MatrixOrder.Append);
 				gr.ScaleTransform(factor, factor, MatrixOrder.Append);
 				gr.RotateTransform(-(float)GetAzimuth().InDeg, MatrixOrder.Append);
-				gr.TranslateTransform(p.X-wd2+2, ht2-p.Y-2, MatrixOrder.Append);
+				gr.TranslateTransform(p.X, p.Y, MatrixOrder.Append);
 				gr.DrawImage(_Bitmap, 0, 0, _Bitmap.Width,_Bitmap.Height);
 			}
 			finally

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Torrimex.Navsuite.Common;
 using Torrimex.Navsuite.Geo;
 using Torrimex.Navsuite.UICanvas;
-using Torrimex.Navsuite.Navigation;
 using Torrimex.Navsuite.SharedLocalModules;
 
 namespace Torrimex.Navsuite.SharedUI

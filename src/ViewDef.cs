@@ -1,6 +1,5 @@
 using Torrimex.Navsuite.Common;
 using Torrimex.Navsuite.Geo;
-using Torrimex.Navsuite.Navigation;
 using Torrimex.Navsuite.UICanvas;
 
 using Torrimex.Toolkit.ExceptionManagement;
