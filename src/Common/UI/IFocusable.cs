@@ -21,7 +21,7 @@ namespace Torrimex.Navsuite.Common.UI
 		Size FocusSize { get; }
 
 		/// <summary>
-		/// Screen position of the focus mark.
+		/// Position of the focus mark in its Parent's client coordinates.
 		/// </summary>
 		Point FocusCenter { get; set; }
 		bool CanGetFocus { get; }
