@@ -26,6 +26,7 @@ namespace Torrimex.Navsuite.SharedUI
       {
          _CrossPenIndex = crossPenIndex;
          _OutlineIndex = outlineIndex;
+         _CirclePenIndex = outlineIndex;
          _Pos = pos;
       }
 
@@ -84,8 +85,8 @@ namespace Torrimex.Navsuite.SharedUI
       {
          IGraphicsSettings gs = g.Save();
 
-         // The first constructor leaves the fill and circle pen indices at 0, so those draws use
-         // shared entry 0.
+         // The first constructor outlines the circle with its outline index and leaves the fill
+         // index at 0, so the fill uses shared entry 0.
          g.Pen = g.GetSharedPen(_CirclePenIndex);
          g.Brush = g.GetSharedBrush(_FillIndex);
          g.DrawCircle(_Pos, Radius);

@@ -36,9 +36,12 @@ namespace Torrimex.Navsuite.SharedUI.Tests
 			PositionMarker marker = new PositionMarker(120, 118, 119, g.ToGlobe(new Point(300, 300)));
 			c.TopLayer.Add(geo);
 			c.TopLayer.Add(marker);
+			c.TopLayer.Add(new PositionMarker(120, 118, g.ToGlobe(new Point(100, 300))));
 			Bitmap b = Paint(c);
 			Assert.True(Is(b, 105, 95, 119));
 			Assert.True(Is(b, 305, 294, 118));
+			// The three-argument marker outlines its circle, 10 pixels out, in the outline index.
+			Assert.True(Near(b, 107, 307, 118));
 			Assert.True(geo.Contains(g, g.ToGlobe(new Point(108, 94))));
 			Assert.False(marker.Contains(g, g.ToGlobe(new Point(312, 300))));
 
