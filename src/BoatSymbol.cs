@@ -199,6 +199,7 @@ namespace Torrimex.Navsuite.SharedUI
 
 			g.Pen = resources.GetSharedPen(ShapesColorEnum.PortLight);
 			g.DrawCross(pos, 15, false);
+			g.Restore(gs);
 		}
 
 

@@ -98,7 +98,7 @@ namespace Torrimex.Navsuite.SharedUI
 
                 // If we have left the correct panning zone, turn off the auto-panning.
                 _MouseDownInPanArea = false;
-                _Timer.Stop();
+                Stop();
             }
 		    return false;
 	    }

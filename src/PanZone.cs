@@ -131,8 +131,8 @@ namespace Torrimex.Navsuite.SharedUI
 			int bottomY = visibleRect.Y + visibleRect.Height - panZoneSize;
 			_Negative[0] = new Rectangle(visibleRect.X, visibleRect.Y, visibleRect.Width, panZoneSize);
 			_Negative[1] = new Rectangle(visibleRect.X, bottomY, visibleRect.Width, panZoneSize);
-			_Negative[2] = new Rectangle(visibleRect.X, visibleRect.Y + panZoneSize, panZoneSize, bottomY - panZoneSize);
-			_Negative[3] = new Rectangle(visibleRect.X + visibleRect.Width - panZoneSize, visibleRect.Y + panZoneSize, panZoneSize, bottomY - panZoneSize);
+			_Negative[2] = new Rectangle(visibleRect.X, visibleRect.Y + panZoneSize, panZoneSize, h - 2 * panZoneSize);
+			_Negative[3] = new Rectangle(visibleRect.X + visibleRect.Width - panZoneSize, visibleRect.Y + panZoneSize, panZoneSize, h - 2 * panZoneSize);
 		}
 	}
 }

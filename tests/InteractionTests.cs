@@ -122,6 +122,13 @@ namespace Torrimex.Navsuite.SharedUI.Tests
 				Pump(150);
 				Assert.Equal(lon, c.Center.Lon);
 
+				// Dragging out of the zone before the release ends the pan too.
+				Fire(c, "MouseDown", Mouse(5, 200, MouseButtons.Left));
+				Fire(c, "MouseMove", Mouse(200, 200, MouseButtons.Left));
+				Fire(c, "MouseUp", Mouse(200, 200, MouseButtons.Left));
+				Assert.False(c.Panning);
+				lon = c.Center.Lon;
+
 				Fire(c, "MouseDown", Mouse(200, 200, MouseButtons.Left));
 				Assert.Equal(lon, c.Center.Lon);
 				Assert.Equal(Cursors.Cross, c.Cursor);
