@@ -121,7 +121,7 @@ namespace Torrimex.Navsuite.SharedUI
         int cx = center.X, cy = center.Y;
         double canvasRot = _Canvas.Azimuth.InDeg;
 
-        int radius = 180;
+        int diameter = 180;
 
         if (_ShowCompass)
         {
@@ -130,9 +130,9 @@ namespace Torrimex.Navsuite.SharedUI
 
           // The ring is drawn with a diameter of 180 around the centre, hence the offset of 90 on
           // each side.
-          dc.DrawEllipse(g.Pen, cx - 90, cy - 90, radius, radius);
+          dc.DrawEllipse(g.Pen, cx - 90, cy - 90, diameter, diameter);
 
-          int spokeLen = 60, tnLen = 70, tnRad = 85, sLen = 95, normListRad = 105;
+          int spokeLen = 60, tnLen = 70, tnRad = 85, sLen = 95, degreeLabelRadius = 105;
           // tn is the screen angle of north; bearing i is drawn at i minus tn, so a canvas rotated
           // 30 degrees puts 000 at 330 on screen.
           double tn = canvasRot;
@@ -165,7 +165,7 @@ namespace Torrimex.Navsuite.SharedUI
           if (_Canvas.MapScale < 1500000)
           {
             // Width of a three-digit label, used to centre each degree number on its point.
-            SizeF flogGap = dc.MeasureString("000", _Font);
+            SizeF degreeLabelSize = dc.MeasureString("000", _Font);
 
             for (int i = 0; i < 360; i += 5)
             {
@@ -182,10 +182,10 @@ namespace Torrimex.Navsuite.SharedUI
 
               if (i % 30 == 0)
               {
-                int px = (int)(normListRad * dx) + cx;
-                int py = (int)(normListRad * dy) + cy;
+                int px = (int)(degreeLabelRadius * dx) + cx;
+                int py = (int)(degreeLabelRadius * dy) + cy;
                 string sDeg = i.ToString("000");
-                dc.DrawString(sDeg, _Font, g.Brush, px - flogGap.Width / 2, py - flogGap.Height / 2 + 2);
+                dc.DrawString(sDeg, _Font, g.Brush, px - degreeLabelSize.Width / 2, py - degreeLabelSize.Height / 2 + 2);
               }
 
               if (i % 45 == 0)
@@ -234,7 +234,7 @@ namespace Torrimex.Navsuite.SharedUI
           double brg = water.Value.Course.InDeg;
           // Course is turned into screen space by subtracting the canvas rotation, then into a
           // screen vector where y grows downward.
-          double b = (brg - canvasRot) / 180 * Math.PI; // Rellative to north
+          double b = (brg - canvasRot) / 180 * Math.PI; // Relative to north
           double dx = Math.Sin(b);
           double dy = -Math.Cos(b);
 

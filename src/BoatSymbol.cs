@@ -46,14 +46,14 @@ namespace Torrimex.Navsuite.SharedUI
 		private double PictureSizeFactor()
 		{
 			// Use overiddeen VS with picture size individually set...
-			int panzoom = Math.Abs(SharedModuleManager.VesselSpecHandler.PictureSize);
+			int pictureSize = Math.Abs(SharedModuleManager.VesselSpecHandler.PictureSize);
 			// A nonzero picture size overrides the boat length and is returned as a negative
 			// value, which marks it as a fixed pixel scale for DrawSymbol.
-			if (panzoom != 0)
+			if (pictureSize != 0)
 			{
 				// For example, a picture size of 150 gives -1.5, which is drawn at 1.5 times scale
 				// on screen.
-				return (panzoom / -100.0);
+				return (pictureSize / -100.0);
 			}
 
 			// ..or use boat length automatically.

@@ -17,7 +17,7 @@ namespace Torrimex.Navsuite.SharedUI
 		/// </summary>
 		protected UICanvas.Canvas _Canvas;
 		/// <summary>
-		/// Control screen-position
+		/// Control position in canvas client pixels
 		/// </summary>
 		protected Point _Point;
 		/// <summary>

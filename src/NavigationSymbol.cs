@@ -44,12 +44,12 @@ namespace Torrimex.Navsuite.SharedUI
 			try
 			{
 				// Dashed Red/Green/Blue Line
-				double leg = voyageHandler.XTE().InMeters;
+				double xte = voyageHandler.XTE().InMeters;
 				// Cross-track error under 3 metres in size gives the zero-course pen; a negative
 				// error gives the starboard pen, a positive one the port pen.
-				g.Pen = Math.Abs(leg) < 3 ? 
+				g.Pen = Math.Abs(xte) < 3 ? 
 					SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.ZeroCourseDash) : 
-					(leg < 0 ? SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.StarboardDash) : SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.PortDash));
+					(xte < 0 ? SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.StarboardDash) : SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.PortDash));
 				g.Brush = null;
 				g.DrawLine(voyageHandler.Position, voyageHandler.Destination, -1);
 				g.DrawCircle(voyageHandler.Destination, _Radius);

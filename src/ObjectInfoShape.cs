@@ -10,7 +10,7 @@ namespace Torrimex.Navsuite.SharedUI
 {
 	public class ObjectInfoShape : IShape
 	{
-		private UICanvas.Canvas _Canvas; // shared collection of shapes
+		private UICanvas.Canvas _Canvas;
 		private GlobePoint _Pos;
 		private ChartObjectInfo _Info;
 		private bool _Long;

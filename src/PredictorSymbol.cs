@@ -52,13 +52,13 @@ namespace Torrimex.Navsuite.SharedUI
 
 				if (_MinuteMarks)
 				{
-					Point maper = g.ToDev(pos0);
-					Point maper2 = g.ToDev(pos1);
+					Point p0 = g.ToDev(pos0);
+					Point p1 = g.ToDev(pos1);
 
-					float x0 = maper.X;
-					float y0 = maper.Y;
-					float x1 = maper2.X;
-					float y1 = maper2.Y;
+					float x0 = p0.X;
+					float y0 = p0.Y;
+					float x1 = p1.X;
+					float y1 = p1.Y;
 
 					float mins = (float)end.InMinutes;
 

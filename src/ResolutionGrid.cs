@@ -33,20 +33,20 @@ namespace Torrimex.Navsuite.SharedUI
 				g.ToDev(us);
 			}
 
-			GlobePoint topLat = g.ToGlobe(new Point(0,0));	// top left
-			GlobePoint botLat = g.ToGlobe(new Point(_Canvas.Size)); //bot right
+			GlobePoint topLeft = g.ToGlobe(new Point(0,0));
+			GlobePoint bottomRight = g.ToGlobe(new Point(_Canvas.Size));
 			// A view where the left edge has a positive longitude and the right a negative one is
 			// skipped rather than walked.
-			if(topLat.Lon > 0 && botLat.Lon < 0)
+			if(topLeft.Lon > 0 && bottomRight.Lon < 0)
 				return;
 			// Corners are sorted into minimum and maximum latitude and longitude so the loops
 			// always count upward.
-			GlobePoint topLon = new GlobePoint(topLat.Lat < botLat.Lat ? topLat.Lat : botLat.Lat, topLat.Lon < botLat.Lon ? topLat.Lon : botLat.Lon);
-			GlobePoint botLon = new GlobePoint(topLat.Lat >= botLat.Lat ? topLat.Lat : botLat.Lat, topLat.Lon >= botLat.Lon ? topLat.Lon : botLat.Lon);
-			GridPoint gp = new GridPoint(topLon);
-			while(gp.LatGrid.InRad < botLon.Lat)
+			GlobePoint min = new GlobePoint(topLeft.Lat < bottomRight.Lat ? topLeft.Lat : bottomRight.Lat, topLeft.Lon < bottomRight.Lon ? topLeft.Lon : bottomRight.Lon);
+			GlobePoint max = new GlobePoint(topLeft.Lat >= bottomRight.Lat ? topLeft.Lat : bottomRight.Lat, topLeft.Lon >= bottomRight.Lon ? topLeft.Lon : bottomRight.Lon);
+			GridPoint gp = new GridPoint(min);
+			while(gp.LatGrid.InRad < max.Lat)
 			{
-				for(GridPoint gtemp = new GridPoint(gp); gtemp.LonGrid.InRad < botLon.Lon; gtemp.LonGridInc())
+				for(GridPoint gtemp = new GridPoint(gp); gtemp.LonGrid.InRad < max.Lon; gtemp.LonGridInc())
 				{
 					Point p = g.ToDev(gtemp);
 					Rectangle r = new Rectangle(p,Size.Empty);

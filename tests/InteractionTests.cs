@@ -11,7 +11,7 @@ namespace Torrimex.Navsuite.SharedUI.Tests
 {
 	/// <summary>
 	/// Views, edge panning, drag zoom and canvas-hosted controls, driven by mouse events into the
-	/// canvas (jobs 1, 13, 14, 15).
+	/// canvas.
 	/// </summary>
 	public class InteractionTests
 	{

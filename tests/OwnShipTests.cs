@@ -11,7 +11,7 @@ namespace Torrimex.Navsuite.SharedUI.Tests
 {
 	/// <summary>
 	/// Shapes drawn from own-ship data fed through VoyageHandler.Update, own ship at the canvas
-	/// centre (200, 200) (jobs 3 to 7 and 10).
+	/// centre (200, 200).
 	/// </summary>
 	public class OwnShipTests
 	{

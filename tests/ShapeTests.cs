@@ -7,7 +7,7 @@ using static Torrimex.Navsuite.SharedUI.Tests.Chart;
 namespace Torrimex.Navsuite.SharedUI.Tests
 {
 	/// <summary>
-	/// Shapes at fixed globe or device positions (jobs 8, 9, 11, 12) and the projection under them.
+	/// Shapes at fixed globe or device positions and the projection under them.
 	/// </summary>
 	public class ShapeTests
 	{
