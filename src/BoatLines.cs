@@ -169,7 +169,7 @@ namespace Torrimex.Navsuite.SharedUI
 
             for (int i = 0; i < 360; i += 5)
             {
-              double a = ((double)i - tn) / 180 * Math.PI;
+              double a = (i - tn) / 180 * Math.PI;
               double dx = Math.Sin(a);
               double dy = -Math.Cos(a);
 
@@ -238,17 +238,15 @@ namespace Torrimex.Navsuite.SharedUI
           double dx = Math.Sin(b);
           double dy = -Math.Cos(b);
 
-          var p3 = g.ToDev(position);
-
-          int hx = (int)(90 * dx) + p3.X;
-          int hy = (int)(90 * dy) + p3.Y;
+          int hx = (int)(90 * dx) + center.X;
+          int hy = (int)(90 * dy) + center.Y;
 
           int r = 45;
-          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.BoatFill), p3, new Point(hx, hy));
+          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.BoatFill), center, new Point(hx, hy));
           // The starboard and port lines are the heading vector turned 90 degrees each way, 45
           // pixels long.
-          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.Starboard), p3, new Point(p3.X - (int)(r * dy), p3.Y + (int)(r * dx)));
-          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.Port), p3, new Point(p3.X + (int)(r * dy), p3.Y - (int)(r * dx)));
+          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.Starboard), center, new Point(center.X - (int)(r * dy), center.Y + (int)(r * dx)));
+          dc.DrawLine(SharedShapeResources.Instance.GetSharedPen(ShapesColorEnum.Port), center, new Point(center.X + (int)(r * dy), center.Y - (int)(r * dx)));
         }
 
         // The predictor is drawn here only when the boat symbol is off and a reliable ground

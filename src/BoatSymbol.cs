@@ -53,11 +53,11 @@ namespace Torrimex.Navsuite.SharedUI
 			{
 				// For example, a picture size of 150 gives -1.5, which is drawn at 1.5 times scale
 				// on screen.
-				return (pictureSize / -100.0);
+				return pictureSize / -100.0;
 			}
 
 			// ..or use boat length automatically.
-			return SharedModuleManager.VesselSpecHandler.Length / (100.0);
+			return SharedModuleManager.VesselSpecHandler.Length / 100.0;
 		}
 		#endregion
 
@@ -104,7 +104,7 @@ namespace Torrimex.Navsuite.SharedUI
 		{
 			VoyageHandler data = SharedModuleManager.VoyageHandler;
 			Vector? ground = null;
-			Vector? water = null; ;
+			Vector? water = null;
 
 			if (data.HasReliableGroundVector())
 			{
@@ -116,7 +116,7 @@ namespace Torrimex.Navsuite.SharedUI
 			}
 
 			// The position is cached here so the Position property reports what was last drawn.
-			DrawSymbol(g, _LastPosition = (data.Position), ground, water);
+			DrawSymbol(g, _LastPosition = data.Position, ground, water);
 		}
 
 		public void OnRemove()
@@ -143,7 +143,7 @@ namespace Torrimex.Navsuite.SharedUI
 			// predictor symbol handles course over ground line
 			if (ground.HasValue)
 			{
-				_Predictor.DrawSymbol(g, pos, (Vector)ground);
+				_Predictor.DrawSymbol(g, pos, ground.Value);
 			}
 
 			if (water.HasValue)
@@ -154,7 +154,7 @@ namespace Torrimex.Navsuite.SharedUI
 				gf.TranslateTransform(gpos.X, gpos.Y);
 				// Rotation is heading minus chart azimuth, so the hull points the right way in
 				// both north-up and course-up views.
-				gf.RotateTransform((float)(((Vector)water).Course.InDeg - _Canvas.Azimuth.InDeg));
+				gf.RotateTransform((float)(water.Value.Course.InDeg - _Canvas.Azimuth.InDeg));
 				double factor = PictureSizeFactor();
 				// A negative factor is a fixed pixel scale; a positive one is the length times the
 				// canvas resolution, so the hull is drawn at true size.
@@ -175,7 +175,7 @@ namespace Torrimex.Navsuite.SharedUI
 				{
 					Pen linePen = resources.GetSharedPen(ShapesColorEnum.StarboardLight);
 					gf.FillPolygon(resources.GetSharedBrush(ShapesColorEnum.BoatFill), _BoatPeri);
-					gf.DrawLine(linePen, -12, 0, MidWidth, 0);
+					gf.DrawLine(linePen, -MidWidth, 0, MidWidth, 0);
 					gf.DrawLine(linePen, 0, -50, 0, 50);
 					gf.DrawPolygon(linePen, _BoatPeri);
 				}
@@ -191,7 +191,7 @@ namespace Torrimex.Navsuite.SharedUI
 			// position only symbol
 
 			g.Brush = resources.GetSharedBrush(ShapesColorEnum.BoatFill);
-			g.Pen = resources.GetSharedPen(ShapesColorEnum.StarboardLight); ;
+			g.Pen = resources.GetSharedPen(ShapesColorEnum.StarboardLight);
 			g.DrawCircle(pos, MidWidth);
 
 			g.Brush = null;
@@ -201,12 +201,12 @@ namespace Torrimex.Navsuite.SharedUI
 			g.DrawCross(pos, 15, false);
 			g.Restore(gs);
 		}
+		#endregion
 
 
 
 
 	}
-	#endregion
 
 
 

@@ -121,8 +121,7 @@ namespace Torrimex.Navsuite.SharedUI
 			{
 				// Focus is only offered in rotary mode, where the user moves between controls with
 				// keys instead of a pointer.
-				bool ret = SharedModuleManager.UIModeHandler.Mode == UIMode.Rotary;
-				return ret;
+				return SharedModuleManager.UIModeHandler.Mode == UIMode.Rotary;
 			}
 		}
 		public virtual bool HandleFocusRequest(FocusRequest req)

@@ -40,7 +40,7 @@ namespace Torrimex.Navsuite.SharedUI
 			g.Brush = null;
 			// The diamond and cross are fixed 20 pixel device sizes, matching the 10 pixel hit
 			// radius.
-			g.DrawPolygon((new PolygonFactory(g)).Diamond(_Pos, new Size(20, 20)));
+			g.DrawPolygon(new PolygonFactory(g).Diamond(_Pos, new Size(20, 20)));
 			g.Pen = Pens.Black;
 			g.DrawCross(_Pos, 20, false);
 			g.Restore(gs);

@@ -126,7 +126,6 @@ namespace Torrimex.Navsuite.SharedUI
 		{
 			int panZoneSize = _Canvas.PanZoneSize;
 			Rectangle visibleRect = _Canvas.VisibleRectangle;
-			int w = visibleRect.Width;
 			int h = visibleRect.Height;
 			int bottomY = visibleRect.Y + visibleRect.Height - panZoneSize;
 			_Negative[0] = new Rectangle(visibleRect.X, visibleRect.Y, visibleRect.Width, panZoneSize);

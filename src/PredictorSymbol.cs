@@ -64,8 +64,8 @@ namespace Torrimex.Navsuite.SharedUI
 
 					// One step per minute of the predictor time in device pixels, e.g. a 10 minute
 					// line 200 pixels long gives a mark every 20 pixels.
-					float delx = (x1 - x0) / (mins);
-					float dely = (y1 - y0) / (mins);
+					float delx = (x1 - x0) / mins;
+					float dely = (y1 - y0) / mins;
 
 					// A fractional minute count gets no mark for the last partial minute.
 					for (int i = 1; i <= mins; i++)
@@ -104,7 +104,7 @@ namespace Torrimex.Navsuite.SharedUI
 			VoyageHandler data = SharedModuleManager.VoyageHandler;
 			// Unlike BoatSymbol, this does not check that the ground vector is reliable before
 			// drawing.
-			DrawSymbol(g, data.Position, (data.Ground));
+			DrawSymbol(g, data.Position, data.Ground);
 		}
 
 		public bool Contains(IGlobeContext g, GlobePoint pos)

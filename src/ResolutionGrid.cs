@@ -3,7 +3,6 @@ using System.Drawing;
 using Torrimex.Navsuite.Common;
 using Torrimex.Navsuite.Geo;
 using Torrimex.Navsuite.UICanvas;
-using Torrimex.Navsuite.SharedLocalModules;
 
 namespace Torrimex.Navsuite.SharedUI
 {
@@ -28,10 +27,6 @@ namespace Torrimex.Navsuite.SharedUI
 			Graphics gr = g.Graphics;
 			if(_Canvas.MapScale > _Scale || _Canvas.Azimuth.InDeg != 0)
 				return;
-			{
-				GlobePoint us = SharedModuleManager.VoyageHandler.Position;
-				g.ToDev(us);
-			}
 
 			GlobePoint topLeft = g.ToGlobe(new Point(0,0));
 			GlobePoint bottomRight = g.ToGlobe(new Point(_Canvas.Size));

@@ -76,7 +76,7 @@ namespace Torrimex.Navsuite.SharedUI
 				if(_Frame.Valid())
 					Canvas.Redraw();
 				Cursor nextCursor = CursorManager.Instance.ViewCursor;
-				if(((Control)Canvas).Cursor != nextCursor)
+				if(Canvas.Cursor != nextCursor)
 					Canvas.SetCursor(nextCursor);
 				return true;
 			}
