@@ -94,7 +94,7 @@ namespace Torrimex.Navsuite.SharedUI
 
             string ID = vh.CurrentView.Name;
             ViewDef viewDef = (ViewDef) _ViewDefs[ID];
-		    // Has the peviously stacked AppView indicated that it wants to do work upon receipt of return
+		    // Has the previously stacked AppView indicated that it wants to do work upon receipt of return
 		    if(viewDef.ReturnHandler != null)
 			    viewDef.ReturnHandler(vh, av);
 		    if(form != null && form.ApplicationMenu != null)
