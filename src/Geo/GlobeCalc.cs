@@ -19,7 +19,7 @@ namespace Torrimex.Navsuite.Geo
 	/// </summary>
 	public sealed class GlobeCalc : IGlobeCalc
 	{
-		private const double Radius = 6371000.0;
+		internal const double Radius = 6371000.0;
 		private static readonly GlobeCalc _Sphere = new GlobeCalc();
 		private GlobeCalc()
 		{

@@ -100,11 +100,10 @@ namespace Torrimex.Navsuite.SharedLocalModules
 		/// </summary>
 		public Distance XTE()
 		{
-			const double R = 6371000;
 			double Bearing(GlobePoint a, GlobePoint b) => Math.Atan2(Math.Sin(b.Lon - a.Lon) * Math.Cos(b.Lat),
 				Math.Cos(a.Lat) * Math.Sin(b.Lat) - Math.Sin(a.Lat) * Math.Cos(b.Lat) * Math.Cos(b.Lon - a.Lon));
-			double d = GlobeCalc.Instance(0).Length(_LegStart, Position).InMeters / R;
-			return Distance.FromMeters(R * Math.Asin(Math.Sin(d) * Math.Sin(Bearing(_LegStart, Position) - Bearing(_LegStart, Destination))));
+			double d = GlobeCalc.Instance(0).Length(_LegStart, Position).InMeters / GlobeCalc.Radius;
+			return Distance.FromMeters(GlobeCalc.Radius * Math.Asin(Math.Sin(d) * Math.Sin(Bearing(_LegStart, Position) - Bearing(_LegStart, Destination))));
 		}
 		#endregion
 	}

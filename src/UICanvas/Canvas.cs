@@ -13,7 +13,6 @@ namespace Torrimex.Navsuite.UICanvas
 	/// </summary>
 	public class Canvas : Control
 	{
-		private const double EarthRadius = 6371000;
 		private GlobePoint _Center = new GlobePoint(0, 0);
 		private double _Resolution = 0.01;
 		private Angle _Azimuth = Angle.FromDeg(0);
@@ -66,7 +65,7 @@ namespace Torrimex.Navsuite.UICanvas
 		/// </summary>
 		private double PixelsPerRadian
 		{
-			get{return Math.Cos(_Center.Lat) * EarthRadius * _Resolution;}
+			get{return Math.Cos(_Center.Lat) * GlobeCalc.Radius * _Resolution;}
 		}
 
 		private static double MercatorY(double lat)
